@@ -670,6 +670,20 @@ namespace EbootServerRetriever
                     // The whole executable is read as text. Only ASCII patterns are searched, so
                     // the other bytes simply act as noise between the matches.
                     string str1 = My.MyProject.Computer.FileSystem.ReadAllText(strFilename);
+                    // Control bytes, space and "?" become "." so that a domain ending at a
+                    // terminator still matches ".com." and its neighbours. The step runs before the
+                    // link scan, so that a link candidate ends at the next control bytes.
+                    if (chkHttp.Checked | chkCom.Checked | chkNet.Checked | chkOrg.Checked)
+                    {
+                        str1 = Strings.Replace(str1, "\0", ".", 1, -1, CompareMethod.Binary);
+                        str1 = Strings.Replace(str1, "\x0001", ".", 1, -1, CompareMethod.Binary);
+                        str1 = Strings.Replace(str1, "\b", ".", 1, -1, CompareMethod.Binary);
+                        str1 = Strings.Replace(str1, "\t", ".", 1, -1, CompareMethod.Binary);
+                        str1 = Strings.Replace(str1, "\n", ".", 1, -1, CompareMethod.Binary);
+                        str1 = Strings.Replace(str1, "\r", ".", 1, -1, CompareMethod.Binary);
+                        str1 = Strings.Replace(str1, " ", ".", 1, -1, CompareMethod.Binary);
+                        str1 = Strings.Replace(str1, "?", ".", 1, -1, CompareMethod.Binary);
+                    }
                     if (chkHttp.Checked)
                     {
                         while (Strings.InStr(str1, "http://", CompareMethod.Binary) != 0)
@@ -695,20 +709,6 @@ namespace EbootServerRetriever
                             str1 = Strings.Replace(str1, Conversions.ToString(Microsoft.VisualBasic.CompilerServices.Operators.ConcatenateObject((object)"https://", obj3)), "", 1, -1, CompareMethod.Binary);
                         }
                     }
-                    // Control bytes, space and "?" become "." so that a domain ending at a
-                    // terminator still matches ".com." and its neighbours. The step runs after the
-                    // link scan, so the link candidates above are cut from the unconverted text.
-                    if (chkCom.Checked | chkNet.Checked | chkOrg.Checked)
-                    {
-                        str1 = Strings.Replace(str1, "\0", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\x0001", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\b", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\t", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\n", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\r", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, " ", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "?", ".", 1, -1, CompareMethod.Binary);
-                    }
                     if (chkCom.Checked)
                     {
                         // Each pass takes at most the 35 characters before the first ".com.". It
@@ -730,18 +730,18 @@ namespace EbootServerRetriever
                             }
                             int length = 2;
                             string str2 = "";
-                            // Steps back from the end two characters at a time until it finds
+                            // Steps back from the end one character at a time until it finds
                             // "..", then keeps what follows. For "ab..xyz.site" the loop stops at
-                            // length 10, which then becomes 12, and Right(12 - 4) gives
+                            // length 10, which then becomes 11, and Right(11 - 3) gives
                             // "xyz.site".
                             if (Strings.InStr(Right, "..", CompareMethod.Binary) != 0)
                             {
                                 while (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(str2, "..", false) != 0)
                                 {
                                     str2 = Strings.Left(Strings.Right(Right, length), 2);
-                                    length = checked(length + 2);
+                                    length = checked(length + 1);
                                 }
-                                Right = Strings.Right(Right, checked(length - 4));
+                                Right = Strings.Right(Right, checked(length - 3));
                             }
                             // A single leading separator dot is dropped. With "xyz.site" the entry
                             // becomes "xyz.site.com".
@@ -776,9 +776,9 @@ namespace EbootServerRetriever
                                 while (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(str2, "..", false) != 0)
                                 {
                                     str2 = Strings.Left(Strings.Right(Right, length), 2);
-                                    length = checked(length + 2);
+                                    length = checked(length + 1);
                                 }
-                                Right = Strings.Right(Right, checked(length - 4));
+                                Right = Strings.Right(Right, checked(length - 3));
                             }
                             if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(Right, 1), ".", false) == 0)
                                 Right = Strings.Right(Right, checked(Strings.Len(Right) - 1));
@@ -809,9 +809,9 @@ namespace EbootServerRetriever
                                 while (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(str2, "..", false) != 0)
                                 {
                                     str2 = Strings.Left(Strings.Right(Right, length), 2);
-                                    length = checked(length + 2);
+                                    length = checked(length + 1);
                                 }
-                                Right = Strings.Right(Right, checked(length - 4));
+                                Right = Strings.Right(Right, checked(length - 3));
                             }
                             if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(Right, 1), ".", false) == 0)
                                 Right = Strings.Right(Right, checked(Strings.Len(Right) - 1));
