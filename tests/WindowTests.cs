@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -23,7 +25,7 @@ namespace Tests
         {
             Assert.Equal("EBOOT|*.BIN;*.ELF", form.OpenFileDialog1.Filter);
             form.OpenFileDialog1.FileName = "/games/EBOOT.BIN";
-            Raise(form.OpenFileDialog1, "OnFileOk", new System.ComponentModel.CancelEventArgs());
+            Raise(form.OpenFileDialog1, "OnFileOk", new CancelEventArgs());
             Assert.Equal("/games/EBOOT.BIN", form.TextBox1.Text);
         }
 
@@ -48,10 +50,10 @@ namespace Tests
         [Fact]
         public void ClickingThePathBoxClearsOnlyThePlaceholder()
         {
-            Raise(form.TextBox1, "OnClick", System.EventArgs.Empty);
+            Raise(form.TextBox1, "OnClick", EventArgs.Empty);
             Assert.Equal("", form.TextBox1.Text);
             form.TextBox1.Text = "/games/EBOOT.ELF";
-            Raise(form.TextBox1, "OnClick", System.EventArgs.Empty);
+            Raise(form.TextBox1, "OnClick", EventArgs.Empty);
             Assert.Equal("/games/EBOOT.ELF", form.TextBox1.Text);
         }
 
@@ -61,7 +63,7 @@ namespace Tests
             string path = MakeFile("list.txt", "an older and longer list of servers");
             form.serverlist.Text = "\r\ngame.example.net\r\nstats.example.org";
             form.SaveFileDialog1.FileName = path;
-            Raise(form.SaveFileDialog1, "OnFileOk", new System.ComponentModel.CancelEventArgs());
+            Raise(form.SaveFileDialog1, "OnFileOk", new CancelEventArgs());
             Assert.Equal("\r\ngame.example.net\r\nstats.example.org", File.ReadAllText(path));
         }
     }
