@@ -653,7 +653,8 @@ namespace EbootServerRetriever
                     };
                     // Wait for the helper to exit so that the existence check below sees its
                     // finished output and not a partly written file.
-                    Process.Start(processStartInfo).WaitForExit();
+                    using (Process process = Process.Start(processStartInfo))
+                        process.WaitForExit();
                     strFilename = Application.StartupPath + "\\kit\\EBOOT.ELF";
                 }
                 // For .BIN input this is also the only sign that the helper failed, because its
