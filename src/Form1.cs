@@ -619,11 +619,11 @@ namespace EbootServerRetriever
         {
             if (!My.MyProject.Computer.FileSystem.FileExists(TextBox1.Text))
             {
-                Interaction.MsgBox((object)("Error: Cannot find " + TextBox1.Text), MsgBoxStyle.OkOnly, null);
+                Interaction.MsgBox("Error: Cannot find " + TextBox1.Text, MsgBoxStyle.OkOnly, null);
             }
             else if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".BIN", false) != 0) & (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".bin", false) != 0) & (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".ELF", false) != 0) & (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".elf", false) != 0))
             {
-                Interaction.MsgBox((object)("Error: " + Strings.Right(TextBox1.Text, 4) + " is not a valid file type"), MsgBoxStyle.OkOnly, null);
+                Interaction.MsgBox("Error: " + Strings.Right(TextBox1.Text, 4) + " is not a valid file type", MsgBoxStyle.OkOnly, null);
             }
             else
             {
@@ -661,7 +661,7 @@ namespace EbootServerRetriever
                 // exit code is never read.
                 if (!My.MyProject.Computer.FileSystem.FileExists(strFilename))
                 {
-                    Interaction.MsgBox((object)("Error: Couldn't find " + strFilename), MsgBoxStyle.OkOnly, null);
+                    Interaction.MsgBox("Error: Couldn't find " + strFilename, MsgBoxStyle.OkOnly, null);
                 }
                 else
                 {
@@ -689,25 +689,21 @@ namespace EbootServerRetriever
                     {
                         while (Strings.InStr(str1, "http://", CompareMethod.Binary) != 0)
                         {
-                            object obj = (object)Strings.Split(str1, "http://");
-                            object[] Index1 = { 1 };
-                            obj = Strings.Split(Conversions.ToString(NewLateBinding.LateIndexGet(obj, Index1, null)), "..");
-                            object[] Index2 = { 0 };
-                            object obj3 = System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(NewLateBinding.LateIndexGet(obj, Index2, null));
-                            if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(Conversions.ToString(obj3), 1), "%", false) != 0) & (Strings.InStr(Conversions.ToString(obj3), "<", CompareMethod.Binary) == 0))
-                                serverlist.Text = Conversions.ToString(Microsoft.VisualBasic.CompilerServices.Operators.ConcatenateObject(Microsoft.VisualBasic.CompilerServices.Operators.ConcatenateObject((object)(serverlist.Text + "\r\n"), obj3), (object)"\r\n"));
-                            str1 = Strings.Replace(str1, Conversions.ToString(Microsoft.VisualBasic.CompilerServices.Operators.ConcatenateObject((object)"http://", obj3)), "", 1, -1, CompareMethod.Binary);
+                            string[] obj = Strings.Split(str1, "http://");
+                            obj = Strings.Split(obj[1], "..");
+                            string obj3 = obj[0];
+                            if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(obj3, 1), "%", false) != 0) & (Strings.InStr(obj3, "<", CompareMethod.Binary) == 0))
+                                serverlist.Text = serverlist.Text + "\r\n" + obj3 + "\r\n";
+                            str1 = Strings.Replace(str1, "http://" + obj3, "", 1, -1, CompareMethod.Binary);
                         }
                         while (Strings.InStr(str1, "https://", CompareMethod.Binary) != 0)
                         {
-                            object obj = (object)Strings.Split(str1, "https://");
-                            object[] Index1 = { 1 };
-                            obj = Strings.Split(Conversions.ToString(NewLateBinding.LateIndexGet(obj, Index1, null)), "..");
-                            object[] Index2 = { 0 };
-                            object obj3 = System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(NewLateBinding.LateIndexGet(obj, Index2, null));
-                            if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(Conversions.ToString(obj3), 1), "%", false) != 0) & (Strings.InStr(Conversions.ToString(obj3), "<", CompareMethod.Binary) == 0))
-                                serverlist.Text = Conversions.ToString(Microsoft.VisualBasic.CompilerServices.Operators.ConcatenateObject(Microsoft.VisualBasic.CompilerServices.Operators.ConcatenateObject((object)(serverlist.Text + "\r\n"), obj3), (object)"\r\n"));
-                            str1 = Strings.Replace(str1, Conversions.ToString(Microsoft.VisualBasic.CompilerServices.Operators.ConcatenateObject((object)"https://", obj3)), "", 1, -1, CompareMethod.Binary);
+                            string[] obj = Strings.Split(str1, "https://");
+                            obj = Strings.Split(obj[1], "..");
+                            string obj3 = obj[0];
+                            if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(obj3, 1), "%", false) != 0) & (Strings.InStr(obj3, "<", CompareMethod.Binary) == 0))
+                                serverlist.Text = serverlist.Text + "\r\n" + obj3 + "\r\n";
+                            str1 = Strings.Replace(str1, "https://" + obj3, "", 1, -1, CompareMethod.Binary);
                         }
                     }
                     if (chkCom.Checked)
@@ -717,17 +713,14 @@ namespace EbootServerRetriever
                         // advances, then trims the fragment down to a host name.
                         while (Strings.InStr(str1, ".com.", CompareMethod.Binary) != 0)
                         {
-                            Array Items = Strings.Split(str1, ".com.");
-                            object[] Index = { 0 };
-                            string Right = Strings.Right(Conversions.ToString(NewLateBinding.LateIndexGet(Items, Index, null)), 35);
+                            string[] Items = Strings.Split(str1, ".com.");
+                            string Right = Strings.Right(Items[0], 35);
                             str1 = Strings.Replace(str1, Right + ".com.", "", 1, -1, CompareMethod.Binary);
                             // For a URL-like fragment, only the text after the first "//" is kept.
                             if (Strings.InStr(Right, "//", CompareMethod.Binary) != 0)
                             {
                                 Items = Strings.Split(Right, "//");
-                                object[] objArray1 = { 1 };
-                                object[] Index1 = objArray1;
-                                Right = Conversions.ToString(NewLateBinding.LateIndexGet(Items, Index1, null));
+                                Right = Items[1];
                             }
                             int length = 2;
                             string str2 = "";
@@ -759,16 +752,13 @@ namespace EbootServerRetriever
                         // Same extraction as the ".com." loop, for ".net.".
                         while (Strings.InStr(str1, ".net.", CompareMethod.Binary) != 0)
                         {
-                            Array Items = Strings.Split(str1, ".net.");
-                            object[] Index = { 0 };
-                            string Right = Strings.Right(Conversions.ToString(NewLateBinding.LateIndexGet(Items, Index, null)), 35);
+                            string[] Items = Strings.Split(str1, ".net.");
+                            string Right = Strings.Right(Items[0], 35);
                             str1 = Strings.Replace(str1, Right + ".net.", "", 1, -1, CompareMethod.Binary);
                             if (Strings.InStr(Right, "//", CompareMethod.Binary) != 0)
                             {
                                 Items = Strings.Split(Right, "//");
-                                object[] objArray1 = { 1 };
-                                object[] Index1 = objArray1;
-                                Right = Conversions.ToString(NewLateBinding.LateIndexGet(Items, Index1, null));
+                                Right = Items[1];
                             }
                             int length = 2;
                             string str2 = "";
@@ -792,16 +782,13 @@ namespace EbootServerRetriever
                         // Same extraction as the ".com." loop, for ".org.".
                         while (Strings.InStr(str1, ".org.", CompareMethod.Binary) != 0)
                         {
-                            Array Items = Strings.Split(str1, ".org.");
-                            object[] Index = { 0 };
-                            string Right = Strings.Right(Conversions.ToString(NewLateBinding.LateIndexGet(Items, Index, null)), 35);
+                            string[] Items = Strings.Split(str1, ".org.");
+                            string Right = Strings.Right(Items[0], 35);
                             str1 = Strings.Replace(str1, Right + ".org.", "", 1, -1, CompareMethod.Binary);
                             if (Strings.InStr(Right, "//", CompareMethod.Binary) != 0)
                             {
                                 Items = Strings.Split(Right, "//");
-                                object[] objArray1 = { 1 };
-                                object[] Index1 = objArray1;
-                                Right = Conversions.ToString(NewLateBinding.LateIndexGet(Items, Index1, null));
+                                Right = Items[1];
                             }
                             int length = 2;
                             string str2 = "";
