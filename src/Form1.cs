@@ -1,5 +1,4 @@
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -574,7 +573,7 @@ namespace EbootServerRetriever
         {
             // The field is cleared only while it still holds the exact placeholder text, so a path
             // the user typed is never wiped.
-            if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox1.Text, "Drag EBOOT to window or click browse", false) == 0)
+            if (TextBox1.Text == "Drag EBOOT to window or click browse")
             {
                 TextBox1.Text = "";
             }
@@ -621,7 +620,7 @@ namespace EbootServerRetriever
             {
                 Interaction.MsgBox("Error: Cannot find " + TextBox1.Text, MsgBoxStyle.OkOnly, null);
             }
-            else if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".BIN", false) != 0) & (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".bin", false) != 0) & (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".ELF", false) != 0) & (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".elf", false) != 0))
+            else if ((Strings.Right(TextBox1.Text, 4) != ".BIN") & (Strings.Right(TextBox1.Text, 4) != ".bin") & (Strings.Right(TextBox1.Text, 4) != ".ELF") & (Strings.Right(TextBox1.Text, 4) != ".elf"))
             {
                 Interaction.MsgBox("Error: " + Strings.Right(TextBox1.Text, 4) + " is not a valid file type", MsgBoxStyle.OkOnly, null);
             }
@@ -636,7 +635,7 @@ namespace EbootServerRetriever
                 // is .BIN.
                 string strFilename = TextBox1.Text;
                 // Only .BIN input goes through the helper; .ELF files are scanned directly.
-                if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".BIN", false) == 0 | Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Right(TextBox1.Text, 4), ".bin", false) == 0)
+                if (Strings.Right(TextBox1.Text, 4) == ".BIN" | Strings.Right(TextBox1.Text, 4) == ".bin")
                 {
                     string lpName = "HOME";
                     string lpValue = Application.StartupPath + "\\kit\\";
@@ -692,7 +691,7 @@ namespace EbootServerRetriever
                             string[] obj = Strings.Split(str1, "http://");
                             obj = Strings.Split(obj[1], "..");
                             string obj3 = obj[0];
-                            if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(obj3, 1), "%", false) != 0) & (Strings.InStr(obj3, "<", CompareMethod.Binary) == 0))
+                            if ((Strings.Left(obj3, 1) != "%") & (Strings.InStr(obj3, "<", CompareMethod.Binary) == 0))
                                 serverlist.Text = serverlist.Text + "\r\n" + obj3 + "\r\n";
                             str1 = Strings.Replace(str1, "http://" + obj3, "", 1, -1, CompareMethod.Binary);
                         }
@@ -701,7 +700,7 @@ namespace EbootServerRetriever
                             string[] obj = Strings.Split(str1, "https://");
                             obj = Strings.Split(obj[1], "..");
                             string obj3 = obj[0];
-                            if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(obj3, 1), "%", false) != 0) & (Strings.InStr(obj3, "<", CompareMethod.Binary) == 0))
+                            if ((Strings.Left(obj3, 1) != "%") & (Strings.InStr(obj3, "<", CompareMethod.Binary) == 0))
                                 serverlist.Text = serverlist.Text + "\r\n" + obj3 + "\r\n";
                             str1 = Strings.Replace(str1, "https://" + obj3, "", 1, -1, CompareMethod.Binary);
                         }
@@ -730,7 +729,7 @@ namespace EbootServerRetriever
                             // "xyz.site".
                             if (Strings.InStr(Right, "..", CompareMethod.Binary) != 0)
                             {
-                                while (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(str2, "..", false) != 0)
+                                while (str2 != "..")
                                 {
                                     str2 = Strings.Left(Strings.Right(Right, length), 2);
                                     length = checked(length + 1);
@@ -739,7 +738,7 @@ namespace EbootServerRetriever
                             }
                             // A single leading separator dot is dropped. With "xyz.site" the entry
                             // becomes "xyz.site.com".
-                            if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(Right, 1), ".", false) == 0)
+                            if (Strings.Left(Right, 1) == ".")
                                 Right = Strings.Right(Right, checked(Strings.Len(Right) - 1));
                             // Fragments containing "@" are treated as mail addresses and not
                             // listed.
@@ -764,14 +763,14 @@ namespace EbootServerRetriever
                             string str2 = "";
                             if (Strings.InStr(Right, "..", CompareMethod.Binary) != 0)
                             {
-                                while (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(str2, "..", false) != 0)
+                                while (str2 != "..")
                                 {
                                     str2 = Strings.Left(Strings.Right(Right, length), 2);
                                     length = checked(length + 1);
                                 }
                                 Right = Strings.Right(Right, checked(length - 3));
                             }
-                            if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(Right, 1), ".", false) == 0)
+                            if (Strings.Left(Right, 1) == ".")
                                 Right = Strings.Right(Right, checked(Strings.Len(Right) - 1));
                             if (Strings.InStr(Right, "@", CompareMethod.Binary) == 0)
                                 serverlist.Text = serverlist.Text + "\r\n" + Right + ".net";
@@ -794,14 +793,14 @@ namespace EbootServerRetriever
                             string str2 = "";
                             if (Strings.InStr(Right, "..", CompareMethod.Binary) != 0)
                             {
-                                while (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(str2, "..", false) != 0)
+                                while (str2 != "..")
                                 {
                                     str2 = Strings.Left(Strings.Right(Right, length), 2);
                                     length = checked(length + 1);
                                 }
                                 Right = Strings.Right(Right, checked(length - 3));
                             }
-                            if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Strings.Left(Right, 1), ".", false) == 0)
+                            if (Strings.Left(Right, 1) == ".")
                                 Right = Strings.Right(Right, checked(Strings.Len(Right) - 1));
                             if (Strings.InStr(Right, "@", CompareMethod.Binary) == 0)
                                 serverlist.Text = serverlist.Text + "\r\n" + Right + ".org";
@@ -848,7 +847,7 @@ namespace EbootServerRetriever
             // A path passed on the command line, for example by dropping a file on the program
             // icon, preloads the field. Quotes are removed so that it matches what FileExists
             // expects.
-            if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Interaction.Command(), "", false) != 0)
+            if (Interaction.Command() != "")
                 TextBox1.Text = Strings.Replace(Interaction.Command(), "\"", "", 1, -1, CompareMethod.Binary);
         }
     }
