@@ -261,18 +261,18 @@ namespace EbootServerRetriever
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                DragEventHandler value1 = new DragEventHandler(this.serverlist_DragEnter);
-                DragEventHandler value2 = new DragEventHandler(this.serverlist_DragDrop);
+                DragEventHandler dragEnterHandler = new DragEventHandler(this.serverlist_DragEnter);
+                DragEventHandler dragDropHandler = new DragEventHandler(this.serverlist_DragDrop);
                 if (this._serverlist != null)
                 {
-                    this._serverlist.DragEnter -= value1;
-                    this._serverlist.DragDrop -= value2;
+                    this._serverlist.DragEnter -= dragEnterHandler;
+                    this._serverlist.DragDrop -= dragDropHandler;
                 }
                 this._serverlist = value;
                 if (this._serverlist != null)
                 {
-                    this._serverlist.DragEnter += value1;
-                    this._serverlist.DragDrop += value2;
+                    this._serverlist.DragEnter += dragEnterHandler;
+                    this._serverlist.DragDrop += dragDropHandler;
                 }
             }
         }
@@ -288,15 +288,15 @@ namespace EbootServerRetriever
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                CancelEventHandler value1 = new CancelEventHandler(this.OpenFileDialog1_FileOk);
+                CancelEventHandler fileOkHandler = new CancelEventHandler(this.OpenFileDialog1_FileOk);
                 if (this._OpenFileDialog1 != null)
                 {
-                    this._OpenFileDialog1.FileOk -= value1;
+                    this._OpenFileDialog1.FileOk -= fileOkHandler;
                 }
                 this._OpenFileDialog1 = value;
                 if (this._OpenFileDialog1 != null)
                 {
-                    this._OpenFileDialog1.FileOk += value1;
+                    this._OpenFileDialog1.FileOk += fileOkHandler;
                 }
             }
         }
@@ -312,15 +312,15 @@ namespace EbootServerRetriever
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                CancelEventHandler value1 = new CancelEventHandler(this.SaveFileDialog1_FileOk);
+                CancelEventHandler fileOkHandler = new CancelEventHandler(this.SaveFileDialog1_FileOk);
                 if (this._SaveFileDialog1 != null)
                 {
-                    this._SaveFileDialog1.FileOk -= value1;
+                    this._SaveFileDialog1.FileOk -= fileOkHandler;
                 }
                 this._SaveFileDialog1 = value;
                 if (this._SaveFileDialog1 != null)
                 {
-                    this._SaveFileDialog1.FileOk += value1;
+                    this._SaveFileDialog1.FileOk += fileOkHandler;
                 }
             }
         }
@@ -336,18 +336,18 @@ namespace EbootServerRetriever
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                DragEventHandler value1 = new DragEventHandler(this.Panel1_DragEnter);
-                DragEventHandler value2 = new DragEventHandler(this.Panel1_DragDrop);
+                DragEventHandler dragEnterHandler = new DragEventHandler(this.Panel1_DragEnter);
+                DragEventHandler dragDropHandler = new DragEventHandler(this.Panel1_DragDrop);
                 if (this._Panel1 != null)
                 {
-                    this._Panel1.DragEnter -= value1;
-                    this._Panel1.DragDrop -= value2;
+                    this._Panel1.DragEnter -= dragEnterHandler;
+                    this._Panel1.DragDrop -= dragDropHandler;
                 }
                 this._Panel1 = value;
                 if (this._Panel1 != null)
                 {
-                    this._Panel1.DragEnter += value1;
-                    this._Panel1.DragDrop += value2;
+                    this._Panel1.DragEnter += dragEnterHandler;
+                    this._Panel1.DragDrop += dragDropHandler;
                 }
             }
         }
@@ -427,15 +427,15 @@ namespace EbootServerRetriever
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value1 = new EventHandler(this.Button3_Click);
+                EventHandler clickHandler = new EventHandler(this.Button3_Click);
                 if (this._Button3 != null)
                 {
-                    this._Button3.Click -= value1;
+                    this._Button3.Click -= clickHandler;
                 }
                 this._Button3 = value;
                 if (this._Button3 != null)
                 {
-                    this._Button3.Click += value1;
+                    this._Button3.Click += clickHandler;
                 }
             }
         }
@@ -450,15 +450,15 @@ namespace EbootServerRetriever
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value1 = new EventHandler(this.Button2_Click_1);
+                EventHandler clickHandler = new EventHandler(this.Button2_Click);
                 if (this._Button2 != null)
                 {
-                    this._Button2.Click -= value1;
+                    this._Button2.Click -= clickHandler;
                 }
                 this._Button2 = value;
                 if (this._Button2 != null)
                 {
-                    this._Button2.Click += value1;
+                    this._Button2.Click += clickHandler;
                 }
             }
         }
@@ -474,21 +474,21 @@ namespace EbootServerRetriever
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                DragEventHandler value1 = new DragEventHandler(this.TextBox1_DragEnter1);
-                DragEventHandler value2 = new DragEventHandler(this.TextBox1_DragDrop1);
-                EventHandler value3 = new EventHandler(this.TextBox1_Click);
+                DragEventHandler dragEnterHandler = new DragEventHandler(this.TextBox1_DragEnter);
+                DragEventHandler dragDropHandler = new DragEventHandler(this.TextBox1_DragDrop);
+                EventHandler clickHandler = new EventHandler(this.TextBox1_Click);
                 if (this._TextBox1 != null)
                 {
-                    this._TextBox1.DragEnter -= value1;
-                    this._TextBox1.DragDrop -= value2;
-                    this._TextBox1.Click -= value3;
+                    this._TextBox1.DragEnter -= dragEnterHandler;
+                    this._TextBox1.DragDrop -= dragDropHandler;
+                    this._TextBox1.Click -= clickHandler;
                 }
                 this._TextBox1 = value;
                 if (this._TextBox1 != null)
                 {
-                    this._TextBox1.DragEnter += value1;
-                    this._TextBox1.DragDrop += value2;
-                    this._TextBox1.Click += value3;
+                    this._TextBox1.DragEnter += dragEnterHandler;
+                    this._TextBox1.DragDrop += dragDropHandler;
+                    this._TextBox1.Click += clickHandler;
                 }
             }
         }
@@ -503,15 +503,15 @@ namespace EbootServerRetriever
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value1 = new EventHandler(this.Button1_Click);
+                EventHandler clickHandler = new EventHandler(this.Button1_Click);
                 if (this._Button1 != null)
                 {
-                    this._Button1.Click -= value1;
+                    this._Button1.Click -= clickHandler;
                 }
                 this._Button1 = value;
                 if (this._Button1 != null)
                 {
-                    this._Button1.Click += value1;
+                    this._Button1.Click += clickHandler;
                 }
             }
         }
@@ -596,7 +596,7 @@ namespace EbootServerRetriever
             }
         }
 
-        private void TextBox1_DragDrop1(object sender, DragEventArgs e)
+        private void TextBox1_DragDrop(object sender, DragEventArgs e)
         {
             string[] data = (string[])e.Data.GetData(DataFormats.FileDrop);
             foreach (string str in data)
@@ -605,7 +605,7 @@ namespace EbootServerRetriever
             }
         }
 
-        private void TextBox1_DragEnter1(object sender, DragEventArgs e)
+        private void TextBox1_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
@@ -824,7 +824,7 @@ namespace EbootServerRetriever
             }
         }
 
-        private void Button2_Click_1(object sender, EventArgs e)
+        private void Button2_Click(object sender, EventArgs e)
         {
             // The previous name is cleared so that the dialog opens empty, starting in the program
             // folder.
