@@ -535,10 +535,10 @@ namespace EbootServerRetriever
         /// </summary>
         private void Form1_DragDrop(object sender, DragEventArgs e)
         {
-            string[] data = (string[])e.Data.GetData(DataFormats.FileDrop);
-            foreach (string str in data)
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+            foreach (string file in files)
             {
-                TextBox1.Text = str;
+                TextBox1.Text = file;
             }
         }
 
@@ -554,10 +554,10 @@ namespace EbootServerRetriever
 
         private void serverlist_DragDrop(object sender, DragEventArgs e)
         {
-            string[] data = (string[])e.Data.GetData(DataFormats.FileDrop);
-            foreach (string str in data)
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+            foreach (string file in files)
             {
-                TextBox1.Text = str;
+                TextBox1.Text = file;
             }
         }
 
@@ -581,10 +581,10 @@ namespace EbootServerRetriever
 
         private void Panel1_DragDrop(object sender, DragEventArgs e)
         {
-            string[] data = (string[])e.Data.GetData(DataFormats.FileDrop);
-            foreach (string str in data)
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+            foreach (string file in files)
             {
-                TextBox1.Text = str;
+                TextBox1.Text = file;
             }
         }
 
@@ -598,10 +598,10 @@ namespace EbootServerRetriever
 
         private void TextBox1_DragDrop(object sender, DragEventArgs e)
         {
-            string[] data = (string[])e.Data.GetData(DataFormats.FileDrop);
-            foreach (string str in data)
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+            foreach (string file in files)
             {
-                TextBox1.Text = str;
+                TextBox1.Text = file;
             }
         }
 
@@ -669,40 +669,40 @@ namespace EbootServerRetriever
                     Button1.Enabled = false;
                     // The whole executable is read as text. Only ASCII patterns are searched, so
                     // the other bytes simply act as noise between the matches.
-                    string str1 = My.MyProject.Computer.FileSystem.ReadAllText(strFilename);
+                    string text = My.MyProject.Computer.FileSystem.ReadAllText(strFilename);
                     // Control bytes, space and "?" become "." so that a domain ending at a
                     // terminator still matches ".com." and its neighbours. The step runs before the
                     // link scan, so that a link candidate ends at the next control bytes.
                     if (chkHttp.Checked | chkCom.Checked | chkNet.Checked | chkOrg.Checked)
                     {
-                        str1 = Strings.Replace(str1, "\0", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\x0001", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\b", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\t", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\n", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "\r", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, " ", ".", 1, -1, CompareMethod.Binary);
-                        str1 = Strings.Replace(str1, "?", ".", 1, -1, CompareMethod.Binary);
+                        text = Strings.Replace(text, "\0", ".", 1, -1, CompareMethod.Binary);
+                        text = Strings.Replace(text, "\x0001", ".", 1, -1, CompareMethod.Binary);
+                        text = Strings.Replace(text, "\b", ".", 1, -1, CompareMethod.Binary);
+                        text = Strings.Replace(text, "\t", ".", 1, -1, CompareMethod.Binary);
+                        text = Strings.Replace(text, "\n", ".", 1, -1, CompareMethod.Binary);
+                        text = Strings.Replace(text, "\r", ".", 1, -1, CompareMethod.Binary);
+                        text = Strings.Replace(text, " ", ".", 1, -1, CompareMethod.Binary);
+                        text = Strings.Replace(text, "?", ".", 1, -1, CompareMethod.Binary);
                     }
                     if (chkHttp.Checked)
                     {
-                        while (Strings.InStr(str1, "http://", CompareMethod.Binary) != 0)
+                        while (Strings.InStr(text, "http://", CompareMethod.Binary) != 0)
                         {
-                            string[] obj = Strings.Split(str1, "http://");
-                            obj = Strings.Split(obj[1], "..");
-                            string obj3 = obj[0];
-                            if ((Strings.Left(obj3, 1) != "%") & (Strings.InStr(obj3, "<", CompareMethod.Binary) == 0))
-                                serverlist.Text = serverlist.Text + "\r\n" + obj3 + "\r\n";
-                            str1 = Strings.Replace(str1, "http://" + obj3, "", 1, -1, CompareMethod.Binary);
+                            string[] parts = Strings.Split(text, "http://");
+                            parts = Strings.Split(parts[1], "..");
+                            string link = parts[0];
+                            if ((Strings.Left(link, 1) != "%") & (Strings.InStr(link, "<", CompareMethod.Binary) == 0))
+                                serverlist.Text = serverlist.Text + "\r\n" + link + "\r\n";
+                            text = Strings.Replace(text, "http://" + link, "", 1, -1, CompareMethod.Binary);
                         }
-                        while (Strings.InStr(str1, "https://", CompareMethod.Binary) != 0)
+                        while (Strings.InStr(text, "https://", CompareMethod.Binary) != 0)
                         {
-                            string[] obj = Strings.Split(str1, "https://");
-                            obj = Strings.Split(obj[1], "..");
-                            string obj3 = obj[0];
-                            if ((Strings.Left(obj3, 1) != "%") & (Strings.InStr(obj3, "<", CompareMethod.Binary) == 0))
-                                serverlist.Text = serverlist.Text + "\r\n" + obj3 + "\r\n";
-                            str1 = Strings.Replace(str1, "https://" + obj3, "", 1, -1, CompareMethod.Binary);
+                            string[] parts = Strings.Split(text, "https://");
+                            parts = Strings.Split(parts[1], "..");
+                            string link = parts[0];
+                            if ((Strings.Left(link, 1) != "%") & (Strings.InStr(link, "<", CompareMethod.Binary) == 0))
+                                serverlist.Text = serverlist.Text + "\r\n" + link + "\r\n";
+                            text = Strings.Replace(text, "https://" + link, "", 1, -1, CompareMethod.Binary);
                         }
                     }
                     if (chkCom.Checked)
@@ -710,100 +710,100 @@ namespace EbootServerRetriever
                         // Each pass takes at most the 35 characters before the first ".com.". It
                         // removes every occurrence of that fragment plus ".com." so the loop
                         // advances, then trims the fragment down to a host name.
-                        while (Strings.InStr(str1, ".com.", CompareMethod.Binary) != 0)
+                        while (Strings.InStr(text, ".com.", CompareMethod.Binary) != 0)
                         {
-                            string[] Items = Strings.Split(str1, ".com.");
-                            string Right = Strings.Right(Items[0], 35);
-                            str1 = Strings.Replace(str1, Right + ".com.", "", 1, -1, CompareMethod.Binary);
+                            string[] parts = Strings.Split(text, ".com.");
+                            string fragment = Strings.Right(parts[0], 35);
+                            text = Strings.Replace(text, fragment + ".com.", "", 1, -1, CompareMethod.Binary);
                             // For a URL-like fragment, only the text after the first "//" is kept.
-                            if (Strings.InStr(Right, "//", CompareMethod.Binary) != 0)
+                            if (Strings.InStr(fragment, "//", CompareMethod.Binary) != 0)
                             {
-                                Items = Strings.Split(Right, "//");
-                                Right = Items[1];
+                                parts = Strings.Split(fragment, "//");
+                                fragment = parts[1];
                             }
                             int length = 2;
-                            string str2 = "";
+                            string pair = "";
                             // Steps back from the end one character at a time until it finds
                             // "..", then keeps what follows. For "ab..xyz.site" the loop stops at
                             // length 10, which then becomes 11, and Right(11 - 3) gives
                             // "xyz.site".
-                            if (Strings.InStr(Right, "..", CompareMethod.Binary) != 0)
+                            if (Strings.InStr(fragment, "..", CompareMethod.Binary) != 0)
                             {
-                                while (str2 != "..")
+                                while (pair != "..")
                                 {
-                                    str2 = Strings.Left(Strings.Right(Right, length), 2);
+                                    pair = Strings.Left(Strings.Right(fragment, length), 2);
                                     length = checked(length + 1);
                                 }
-                                Right = Strings.Right(Right, checked(length - 3));
+                                fragment = Strings.Right(fragment, checked(length - 3));
                             }
                             // A single leading separator dot is dropped. With "xyz.site" the entry
                             // becomes "xyz.site.com".
-                            if (Strings.Left(Right, 1) == ".")
-                                Right = Strings.Right(Right, checked(Strings.Len(Right) - 1));
+                            if (Strings.Left(fragment, 1) == ".")
+                                fragment = Strings.Right(fragment, checked(Strings.Len(fragment) - 1));
                             // Fragments containing "@" are treated as mail addresses and not
                             // listed.
-                            if (Strings.InStr(Right, "@", CompareMethod.Binary) == 0)
-                                serverlist.Text = serverlist.Text + "\r\n" + Right + ".com";
+                            if (Strings.InStr(fragment, "@", CompareMethod.Binary) == 0)
+                                serverlist.Text = serverlist.Text + "\r\n" + fragment + ".com";
                         }
                     }
                     if (chkNet.Checked)
                     {
                         // Same extraction as the ".com." loop, for ".net.".
-                        while (Strings.InStr(str1, ".net.", CompareMethod.Binary) != 0)
+                        while (Strings.InStr(text, ".net.", CompareMethod.Binary) != 0)
                         {
-                            string[] Items = Strings.Split(str1, ".net.");
-                            string Right = Strings.Right(Items[0], 35);
-                            str1 = Strings.Replace(str1, Right + ".net.", "", 1, -1, CompareMethod.Binary);
-                            if (Strings.InStr(Right, "//", CompareMethod.Binary) != 0)
+                            string[] parts = Strings.Split(text, ".net.");
+                            string fragment = Strings.Right(parts[0], 35);
+                            text = Strings.Replace(text, fragment + ".net.", "", 1, -1, CompareMethod.Binary);
+                            if (Strings.InStr(fragment, "//", CompareMethod.Binary) != 0)
                             {
-                                Items = Strings.Split(Right, "//");
-                                Right = Items[1];
+                                parts = Strings.Split(fragment, "//");
+                                fragment = parts[1];
                             }
                             int length = 2;
-                            string str2 = "";
-                            if (Strings.InStr(Right, "..", CompareMethod.Binary) != 0)
+                            string pair = "";
+                            if (Strings.InStr(fragment, "..", CompareMethod.Binary) != 0)
                             {
-                                while (str2 != "..")
+                                while (pair != "..")
                                 {
-                                    str2 = Strings.Left(Strings.Right(Right, length), 2);
+                                    pair = Strings.Left(Strings.Right(fragment, length), 2);
                                     length = checked(length + 1);
                                 }
-                                Right = Strings.Right(Right, checked(length - 3));
+                                fragment = Strings.Right(fragment, checked(length - 3));
                             }
-                            if (Strings.Left(Right, 1) == ".")
-                                Right = Strings.Right(Right, checked(Strings.Len(Right) - 1));
-                            if (Strings.InStr(Right, "@", CompareMethod.Binary) == 0)
-                                serverlist.Text = serverlist.Text + "\r\n" + Right + ".net";
+                            if (Strings.Left(fragment, 1) == ".")
+                                fragment = Strings.Right(fragment, checked(Strings.Len(fragment) - 1));
+                            if (Strings.InStr(fragment, "@", CompareMethod.Binary) == 0)
+                                serverlist.Text = serverlist.Text + "\r\n" + fragment + ".net";
                         }
                     }
                     if (chkOrg.Checked)
                     {
                         // Same extraction as the ".com." loop, for ".org.".
-                        while (Strings.InStr(str1, ".org.", CompareMethod.Binary) != 0)
+                        while (Strings.InStr(text, ".org.", CompareMethod.Binary) != 0)
                         {
-                            string[] Items = Strings.Split(str1, ".org.");
-                            string Right = Strings.Right(Items[0], 35);
-                            str1 = Strings.Replace(str1, Right + ".org.", "", 1, -1, CompareMethod.Binary);
-                            if (Strings.InStr(Right, "//", CompareMethod.Binary) != 0)
+                            string[] parts = Strings.Split(text, ".org.");
+                            string fragment = Strings.Right(parts[0], 35);
+                            text = Strings.Replace(text, fragment + ".org.", "", 1, -1, CompareMethod.Binary);
+                            if (Strings.InStr(fragment, "//", CompareMethod.Binary) != 0)
                             {
-                                Items = Strings.Split(Right, "//");
-                                Right = Items[1];
+                                parts = Strings.Split(fragment, "//");
+                                fragment = parts[1];
                             }
                             int length = 2;
-                            string str2 = "";
-                            if (Strings.InStr(Right, "..", CompareMethod.Binary) != 0)
+                            string pair = "";
+                            if (Strings.InStr(fragment, "..", CompareMethod.Binary) != 0)
                             {
-                                while (str2 != "..")
+                                while (pair != "..")
                                 {
-                                    str2 = Strings.Left(Strings.Right(Right, length), 2);
+                                    pair = Strings.Left(Strings.Right(fragment, length), 2);
                                     length = checked(length + 1);
                                 }
-                                Right = Strings.Right(Right, checked(length - 3));
+                                fragment = Strings.Right(fragment, checked(length - 3));
                             }
-                            if (Strings.Left(Right, 1) == ".")
-                                Right = Strings.Right(Right, checked(Strings.Len(Right) - 1));
-                            if (Strings.InStr(Right, "@", CompareMethod.Binary) == 0)
-                                serverlist.Text = serverlist.Text + "\r\n" + Right + ".org";
+                            if (Strings.Left(fragment, 1) == ".")
+                                fragment = Strings.Right(fragment, checked(Strings.Len(fragment) - 1));
+                            if (Strings.InStr(fragment, "@", CompareMethod.Binary) == 0)
+                                serverlist.Text = serverlist.Text + "\r\n" + fragment + ".org";
                         }
                     }
                     // One pass collapses doubled line breaks.
